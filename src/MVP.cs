@@ -101,7 +101,7 @@ namespace MVPlibrary
             char[] CharText = text.ToCharArray();
             Array.Reverse(CharText);
             string FinalText = new string(CharText);
-            FinalText = Regex.Replace(FinalText, @"[^a-zA-Zа-яА-Я0-9()! ]", string.Empty);
+            FinalText = Regex.Replace(FinalText, @"[^a-zA-Zа-яА-ЯёЁ0-9()! ]", string.Empty);
             return FinalText;
         }
         public static string EncryptProEng(string text, string key) //простое шифрование текста с ключом по английскому алфавиту
