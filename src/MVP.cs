@@ -10,6 +10,8 @@ namespace MVPlibrary
 {
     public class MVP
     {
+        public static string SmtpHost = "smtp.mail.ru"; //адрес SMTP-сервера для отправки сообщений
+        public static int SmtpPort = 25; //порт SMTP-сервера
         public static void FileCreate(string path) //создание файла по указанному пути
         {
             File.Create(path).Close();
@@ -166,7 +168,7 @@ namespace MVPlibrary
             message.Body = body;
             message.IsBodyHtml = false;
 
-            SmtpClient smtp = new SmtpClient("smtp.mail.ru", 25);
+            SmtpClient smtp = new SmtpClient(SmtpHost, SmtpPort);
             smtp.Credentials = new System.Net.NetworkCredential("sender@mail.example", "<SMTP_PASSWORD>");
             smtp.EnableSsl = true;
             smtp.Send(message);
@@ -182,7 +184,7 @@ namespace MVPlibrary
             message.Attachments.Add(new Attachment(path));
             message.IsBodyHtml = false;
 
-            SmtpClient smtp = new SmtpClient("smtp.mail.ru", 25);
+            SmtpClient smtp = new SmtpClient(SmtpHost, SmtpPort);
             smtp.Credentials = new System.Net.NetworkCredential("sender@mail.example", "<SMTP_PASSWORD>");
             smtp.EnableSsl = true;
             smtp.Send(message);
