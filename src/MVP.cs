@@ -12,6 +12,7 @@ namespace MVPlibrary
     {
         public static string SmtpHost = "smtp.mail.ru"; //адрес SMTP-сервера для отправки сообщений
         public static int SmtpPort = 25; //порт SMTP-сервера
+        public static string SmtpPassword = Environment.GetEnvironmentVariable("SMTP_PASSWORD"); //пароль почтового ящика из переменной окружения SMTP_PASSWORD
         public static void FileCreate(string path) //создание файла по указанному пути
         {
             File.Create(path).Close();
@@ -169,7 +170,7 @@ namespace MVPlibrary
             message.IsBodyHtml = false;
 
             SmtpClient smtp = new SmtpClient(SmtpHost, SmtpPort);
-            smtp.Credentials = new System.Net.NetworkCredential("sender@mail.example", "<SMTP_PASSWORD>");
+            smtp.Credentials = new System.Net.NetworkCredential("sender@mail.example", SmtpPassword);
             smtp.EnableSsl = true;
             smtp.Send(message);
         }
@@ -185,7 +186,7 @@ namespace MVPlibrary
             message.IsBodyHtml = false;
 
             SmtpClient smtp = new SmtpClient(SmtpHost, SmtpPort);
-            smtp.Credentials = new System.Net.NetworkCredential("sender@mail.example", "<SMTP_PASSWORD>");
+            smtp.Credentials = new System.Net.NetworkCredential("sender@mail.example", SmtpPassword);
             smtp.EnableSsl = true;
             smtp.Send(message);
         }
