@@ -172,7 +172,11 @@ namespace MVPlibrary
             SmtpClient smtp = new SmtpClient(SmtpHost, SmtpPort);
             smtp.Credentials = new System.Net.NetworkCredential("sender@mail.example", SmtpPassword);
             smtp.EnableSsl = true;
-            smtp.Send(message);
+            using (message) //сообщение и клиент освобождаются и при ошибке
+            using (smtp)
+            {
+                smtp.Send(message);
+            }
         }
         public static void MailMessage(string nameFrom, string nameTo, string mailAddress, string subject, string body, string path) //функция отправки сообщения с вложением
         {
@@ -188,7 +192,12 @@ namespace MVPlibrary
             SmtpClient smtp = new SmtpClient(SmtpHost, SmtpPort);
             smtp.Credentials = new System.Net.NetworkCredential("sender@mail.example", SmtpPassword);
             smtp.EnableSsl = true;
-            smtp.Send(message);
+            using (message) //сообщение, вложение (Mono не закрывает его вместе с сообщением) и клиент освобождаются и при ошибке
+            using (message.Attachments)
+            using (smtp)
+            {
+                smtp.Send(message);
+            }
         }
         internal static int ClockHand(int hoursP, int minutesP, int secondsP) //функция перевода часов/минут/секунд в миллисекунды
         {

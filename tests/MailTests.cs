@@ -34,6 +34,7 @@ namespace MVPlibrary.Tests
                 ServicePointManager.ServerCertificateValidationCallback = (s, c, ch, e) => true;
                 MVP.MailMessage("Sender", "Reader", "reader@example.org", "Plain subject", "Plain body");
                 MVP.MailMessage("Sender", "Reader", "reader@example.org", "File subject", "File body", attachment);
+                File.Open(attachment, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
                 string plain = null, withFile = null;
                 foreach (string f in Directory.GetFiles(Path.Combine(maildir, "new")))
                 {
