@@ -96,8 +96,7 @@ namespace MVPlibrary
                 int PositionRandom = rnd.Next(FinalText.Length);
                 FinalText = FinalText.Insert(PositionRandom, Convert.ToString(MasPol[rnd.Next(MasPol.Length)]));
             }
-            text = FinalText; //вывод строки как результат функции
-            return text;
+            return FinalText; //вывод строки как результат функции
         }
         public static string Decrypt(string text) //простое дешифрование текста
         {
@@ -117,8 +116,7 @@ namespace MVPlibrary
             for (int n = 0; n < CharText.Length; n++) { for (g = 0; g < AlphArray.Length; g++) { if (CharText[n] == AlphArray[g]) { break; } } if (g != 27){ //перебираем входной текст, перебираем английский алфавит, если текст и алфавит совпали - выкидываемсь из цикла (если не найден - то номер 27 в алфавите)
             a = g; if (i > KeyArray.Length - 1) { i = 0; } for (keyn = 0; keyn < AlphArray.Length; keyn++) { if (KeyArray[i] == AlphArray[keyn]) { break; } } i++; if (keyn != 27){ //проверяем ключ, выкидываемся из цикла ключа (если не найден - тоже маркер невзял)
             alts = a + keyn; } else { alts = a; } if (alts > 26) { alts -= 27; } CharText[n] = AlphArray[alts]; } }
-            string result = new string(CharText);
-            return result;
+            return new string(CharText);
         }
         public static string DecryptProEng(string text, string key) //простое дешифрование текста с ключом по английскому алфавиту
         {
@@ -130,8 +128,7 @@ namespace MVPlibrary
             for (int n = 0; n < CharText.Length; n++) { for (g = 0; g < AlphArray.Length; g++) { if (CharText[n] == AlphArray[g]) { break; } } if (g != 27) { //перебираем входной текст, перебираем английский алфавит, если текст и алфавит совпали - выкидываемсь из цикла (если не найден - то номер 27 в алфавите)
             a = g; if (i > KeyArray.Length - 1) { i = 0; } for (keyn = 0; keyn < AlphArray.Length; keyn++) { if (KeyArray[i] == AlphArray[keyn]) { break; } } i++; if (keyn != 27) { //проверяем ключ, выкидываемся из цикла ключа (если не найден - тоже маркер невзял)
             alts = a - keyn + AlphArray.Length; } else { alts = a; } if (alts > 26) { alts -= 27; } CharText[n] = AlphArray[alts]; } }
-            string result = new string(CharText);
-            return result;
+            return new string(CharText);
         }
         public static string EncryptProRus(string text, string key) //простое шифрование текста с ключом по русскому алфавиту без заглавных букв, специальных символов и цифр
         {
@@ -143,8 +140,7 @@ namespace MVPlibrary
             for (int n = 0; n < CharText.Length; n++) { for (g = 0; g < AlphArray.Length; g++) { if (CharText[n] == AlphArray[g]) { break; } } if (g != 34) { //перебираем входной текст, перебираем русский алфавит, если текст и алфавит совпали - выкидываемсь из цикла (если не найден - то номер 34 в алфавите)
             a = g; if (i > KeyArray.Length - 1) { i = 0; } for (keyn = 0; keyn < AlphArray.Length; keyn++) { if (KeyArray[i] == AlphArray[keyn]) { break; } } i++; if (keyn != 34) { //проверяем ключ, выкидываемся из цикла ключа (если не найден - тоже маркер невзял)
             alts = a + keyn; } else { alts = a; } if (alts > 33) { alts -= 34; } CharText[n] = AlphArray[alts]; } }
-            string result = new string(CharText);
-            return result;
+            return new string(CharText);
         }
         public static string DecryptProRus(string text, string key) //простое дешифрование текста с ключом по русскому алфавиту без заглавных букв, специальных символов и цифр
         {
@@ -156,8 +152,7 @@ namespace MVPlibrary
             for (int n = 0; n < CharText.Length; n++) { for (g = 0; g < AlphArray.Length; g++) { if (CharText[n] == AlphArray[g]) { break; } } if (g != 34) { //перебираем входной текст, перебираем русский алфавит, если текст и алфавит совпали - выкидываемсь из цикла (если не найден - то номер 34 в алфавите)
             a = g; if (i > KeyArray.Length - 1) { i = 0; } for (keyn = 0; keyn < AlphArray.Length; keyn++) { if (KeyArray[i] == AlphArray[keyn]) { break; } } i++; if (keyn != 34) { //проверяем ключ, выкидываемся из цикла ключа (если не найден - тоже маркер невзял)
             alts = a - keyn + AlphArray.Length; } else { alts = a; } if (alts > 33) { alts -= 34; } CharText[n] = AlphArray[alts]; } }
-            string result = new string(CharText);
-            return result;
+            return new string(CharText);
         }
         public static void MailMessage(string nameFrom, string nameTo, string mailAddress, string subject, string body) //функция отправки сообщения
         {
@@ -217,7 +212,7 @@ namespace MVPlibrary
                     }
                     else //все три состояния нулевые, возвращаем миллисекунды
                     {
-                        return secondsP = secondsP * 1000;
+                        return secondsP * 1000;
                     }
                 }
             }
