@@ -31,16 +31,16 @@ namespace MVPlibrary
         }
         public static void ListDisplays<T>(List<T> lists) //вывести все элементы списка на экран
         {
-            foreach (T list in lists)
+            foreach (T item in lists)
             {
-                Console.WriteLine(list);
+                Console.WriteLine(item);
             }
         }
         public static void ArrayDisplays<T>(T[] arrays) //tам же массив
         {
-            foreach (T list in arrays)
+            foreach (T item in arrays)
             {
-                Console.WriteLine(list);
+                Console.WriteLine(item);
             }
         }
         public static void ListAdd(List<int> lists, int text) //добить текст в конец списка
